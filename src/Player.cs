@@ -110,7 +110,7 @@ public class Player : MonoBehaviour
             }
             if (LanMax > 50)
             {
-                float max = LanMax / 2 - 50;
+                float max = LanMax / 2 - 25;
                 LanMax = 50 + max;
                 Lan = LanMax;
             }
