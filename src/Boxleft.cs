@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Boxleft : MonoBehaviour
+{
+    public int SceneName;
+}
