@@ -29,7 +29,7 @@ namespace UnityEngine.SceneManagement
 namespace UnityEngine.EventSystems
 {
     // LeftButton.cs imports this namespace without using it.
-    public class EventSystem : MonoBehaviour
+    public class EventSystem
     {
     }
 }
