@@ -21,12 +21,12 @@ namespace UnityEngine
 
         public bool GetBool(string name)
         {
-            return Get(name) is bool && (bool)Get(name);
+            return Get(name) is bool value && value;
         }
 
         public float GetFloat(string name)
         {
-            return Get(name) is float ? (float)Get(name) : 0;
+            return Get(name) is float value ? value : 0;
         }
 
         void Set(string name, object value)
