@@ -143,6 +143,22 @@ public class JobTests : Scene
         Assert.Equal(3, enemies.childCount);
     }
 
+    // Melee hits until the enemy dies, with Random seeded for its drop: a second later STAMax and
+    // LanMax have grown by the reward once, and two seconds after death it is gone.
+    static void Slay(GameObject enemy, int hits, int seed, float reward)
+    {
+        for (int i = 0; i < hits; i++)
+        {
+            Play("send " + enemy.name + " OnTriggerEnter2D Player");
+        }
+        UnityEngine.Random.InitState(seed);
+        Play("run 1");
+        Assert.Equal(100 + reward, P.STAMax);
+        Assert.Equal(50 + reward, P.LanMax);
+        Play("run 1.1");
+        Assert.DoesNotContain(enemy, Engine.objects);
+    }
+
     [Fact]
     public void J11_Slime()
     {
@@ -159,18 +175,9 @@ public class JobTests : Scene
         Assert.True(Until(() => Anim("Slime(Clone)", "isattack"), 5));
         Play("send Slime(Clone) Slimehit");
         Assert.Equal(95, P.BasicStamina);
-        for (int i = 0; i < 4; i++)
-        {
-            Play("send Slime(Clone) OnTriggerEnter2D Player");
-        }
-        UnityEngine.Random.InitState(280);
-        Play("run 1");
+        Slay(slime, 4, 280, 1);
         Assert.True(slime.GetComponent<Animator>().GetBool("isdie"));
         Assert.True(Of<BaoshiManager>("BaoshiT").Qingbaoshi);
-        Assert.Equal(101, P.STAMax);
-        Assert.Equal(51, P.LanMax);
-        Play("run 1.1");
-        Assert.DoesNotContain(slime, Engine.objects);
     }
 
     [Fact]
@@ -180,16 +187,8 @@ public class JobTests : Scene
         Beside("Shuizhiling(Clone)", 0);
         Play("send Shuizhiling(Clone) ShuiEhit");
         Assert.Equal(80, P.BasicStamina);
-        for (int i = 0; i < 5; i++)
-        {
-            Play("send Shuizhiling(Clone) OnTriggerEnter2D Player");
-        }
-        Play("run 1");
+        Slay(spirit, 5, 1, 1);
         Assert.True(spirit.GetComponent<Animator>().GetBool("isdie"));
-        Assert.Equal(101, P.STAMax);
-        Assert.Equal(51, P.LanMax);
-        Play("run 1.1");
-        Assert.DoesNotContain(spirit, Engine.objects);
     }
 
     [Fact]
@@ -202,17 +201,8 @@ public class JobTests : Scene
         Beside("jingying(Clone)", 1.9f);
         Play("send jingying(Clone) Jingyinghit");
         Assert.Equal(50, P.BasicStamina);
-        for (int i = 0; i < 24; i++)
-        {
-            Play("send jingying(Clone) OnTriggerEnter2D Player");
-        }
-        UnityEngine.Random.InitState(35);
-        Play("run 1");
+        Slay(elite, 24, 35, 10);
         Assert.True(Of<BaoshiManager>("BaoshiT").Huangbaoshi);
-        Assert.Equal(110, P.STAMax);
-        Assert.Equal(60, P.LanMax);
-        Play("run 1.1");
-        Assert.DoesNotContain(elite, Engine.objects);
     }
 
     // Sets LanMax to the boss's Hp, so that one fire skill on it ends the fight.
