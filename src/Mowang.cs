@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -46,7 +45,7 @@ public class Mowang : MonoBehaviour
 			this.ti -= Time.deltaTime;
 			if (this.dis <= 3f && this.tim >= 0f && this.ti <= 0f)
 			{
-				this.T = (float)UnityEngine.Random.Range(1, 5);
+				this.T = (float)Random.Range(1, 5);
 				this.ti = 4f;
 				if (this.T == 1f)
 				{
@@ -90,7 +89,7 @@ public class Mowang : MonoBehaviour
 			{
 				if (this.ti <= 0f)
 				{
-					this.T = (float)UnityEngine.Random.Range(1, 4);
+					this.T = (float)Random.Range(1, 4);
 					this.ti = 4f;
 					if (this.T == 1f)
 					{

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -47,7 +46,7 @@ public class Moying : MonoBehaviour
 			this.ti -= Time.deltaTime;
 			if (this.dis <= 3f && this.tim >= 0f && this.ti <= 0f)
 			{
-				this.T = (float)UnityEngine.Random.Range(1, 5);
+				this.T = (float)Random.Range(1, 5);
 				this.ti = 4f;
 				if (this.T == 1f)
 				{

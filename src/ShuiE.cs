@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class ShuiE : MonoBehaviour
@@ -14,12 +13,12 @@ public class ShuiE : MonoBehaviour
 		this.xS = base.transform.position.x;
 		if ((float)this.Hp <= 0.1f)
 		{
-			UnityEngine.Object.Destroy(base.gameObject, 2f);
+			Destroy(base.gameObject, 2f);
 			this.Speed = 0f;
 			this.ani.SetBool("isdie", true);
 			if (this.P)
 			{
-				int num = UnityEngine.Random.Range(1, 200);
+				int num = Random.Range(1, 200);
 				if (num == 2)
 				{
 					GameObject.Find("BaoshiT").GetComponent<BaoshiManager>().Qingbaoshi = true;
@@ -38,8 +37,8 @@ public class ShuiE : MonoBehaviour
 				this.ti -= Time.deltaTime;
 				if (this.ti <= 0f)
 				{
-					this.T = (float)UnityEngine.Random.Range(1, 4);
-					this.ti = (float)UnityEngine.Random.Range(1, 5);
+					this.T = (float)Random.Range(1, 4);
+					this.ti = (float)Random.Range(1, 5);
 				}
 				if (this.T == 1f)
 				{

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class Slime : MonoBehaviour
@@ -12,12 +11,12 @@ public class Slime : MonoBehaviour
 	{
 		if ((float)this.Hp <= 0.1f)
 		{
-			UnityEngine.Object.Destroy(base.gameObject, 2f);
+			Destroy(base.gameObject, 2f);
 			this.Speed = 0f;
 			this.ani.SetBool("isdie", true);
 			if (this.P)
 			{
-				int num = UnityEngine.Random.Range(1, 200);
+				int num = Random.Range(1, 200);
 				if (num == 2)
 				{
 					GameObject.Find("BaoshiT").GetComponent<BaoshiManager>().Qingbaoshi = true;
@@ -36,8 +35,8 @@ public class Slime : MonoBehaviour
 				this.ti -= Time.deltaTime;
 				if (this.ti <= 0f)
 				{
-					this.T = (float)UnityEngine.Random.Range(1, 4);
-					this.ti = (float)UnityEngine.Random.Range(1, 5);
+					this.T = (float)Random.Range(1, 4);
+					this.ti = (float)Random.Range(1, 5);
 				}
 				if (this.T == 1f)
 				{
