@@ -55,10 +55,7 @@ public class Chijiao : MonoBehaviour
         }
         else
         {
-            float a = Hp;
-            int b = HpMax;
-            float c = a / b;
-            GameObject.Find("ChijiaoBlood").GetComponent<Image>().fillAmount = c;
+            GameObject.Find("ChijiaoBlood").GetComponent<Image>().fillAmount = (float)Hp / HpMax;
             GameObject.Find("ChijiaoBloodText").GetComponent<Text>().text = Hp.ToString();
 
             dis = Vector2.Distance(transform.position, player.transform.position);

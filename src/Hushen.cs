@@ -46,10 +46,7 @@ public class Hushen : MonoBehaviour
         }
         else
         {
-            float a = Hp;
-            int b = HpMax;
-            float c = a / b;
-            GameObject.Find("HushenBlood").GetComponent<Image>().fillAmount = c;
+            GameObject.Find("HushenBlood").GetComponent<Image>().fillAmount = (float)Hp / HpMax;
             GameObject.Find("HushenBloodText").GetComponent<Text>().text = Hp.ToString();
 
             dis = Vector2.Distance(transform.position, player.transform.position);

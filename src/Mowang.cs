@@ -11,7 +11,7 @@ public class Mowang : MonoBehaviour
 
 	private void Update()
 	{
-		if ((float)this.Hp <= 0.1f)
+		if (this.Hp <= 0.1f)
 		{
 			base.GetComponent<SpriteRenderer>().color = Color.red;
 			if (this.M2)
@@ -22,10 +22,7 @@ public class Mowang : MonoBehaviour
 			GameObject.Find("zuihouyidao").GetComponent<CanvasGroup>().alpha = 1f;
 			return;
 		}
-		float num = (float)this.Hp;
-		int hpMax = this.HpMax;
-		float fillAmount = num / (float)hpMax;
-		GameObject.Find("MowangBlood").GetComponent<Image>().fillAmount = fillAmount;
+		GameObject.Find("MowangBlood").GetComponent<Image>().fillAmount = (float)this.Hp / this.HpMax;
 		GameObject.Find("MowangBloodText").GetComponent<Text>().text = this.Hp.ToString();
 		this.dis = Vector2.Distance(base.transform.position, this.player.transform.position);
 		if (this.Hp == 5000)
@@ -45,7 +42,7 @@ public class Mowang : MonoBehaviour
 			this.ti -= Time.deltaTime;
 			if (this.dis <= 3f && this.tim >= 0f && this.ti <= 0f)
 			{
-				this.T = (float)Random.Range(1, 5);
+				this.T = Random.Range(1, 5);
 				this.ti = 4f;
 				if (this.T == 1f)
 				{
@@ -89,7 +86,7 @@ public class Mowang : MonoBehaviour
 			{
 				if (this.ti <= 0f)
 				{
-					this.T = (float)Random.Range(1, 4);
+					this.T = Random.Range(1, 4);
 					this.ti = 4f;
 					if (this.T == 1f)
 					{

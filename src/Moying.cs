@@ -11,7 +11,7 @@ public class Moying : MonoBehaviour
 
 	private void Update()
 	{
-		if ((float)this.Hp <= 0.1f)
+		if (this.Hp <= 0.1f)
 		{
 			base.GetComponent<SpriteRenderer>().color = Color.red;
 			this.ani.SetBool("isdie", true);
@@ -23,10 +23,7 @@ public class Moying : MonoBehaviour
 			GameObject.Find("BaoshiT").GetComponent<BaoshiManager>().Chengbaoshi = true;
 			return;
 		}
-		float num = (float)this.Hp;
-		int hpMax = this.HpMax;
-		float fillAmount = num / (float)hpMax;
-		GameObject.Find("MoyingBlood").GetComponent<Image>().fillAmount = fillAmount;
+		GameObject.Find("MoyingBlood").GetComponent<Image>().fillAmount = (float)this.Hp / this.HpMax;
 		GameObject.Find("MoyingBloodText").GetComponent<Text>().text = this.Hp.ToString();
 		this.dis = Vector2.Distance(base.transform.position, this.player.transform.position);
 		if (this.Hp == 5000)
@@ -46,7 +43,7 @@ public class Moying : MonoBehaviour
 			this.ti -= Time.deltaTime;
 			if (this.dis <= 3f && this.tim >= 0f && this.ti <= 0f)
 			{
-				this.T = (float)Random.Range(1, 5);
+				this.T = Random.Range(1, 5);
 				this.ti = 4f;
 				if (this.T == 1f)
 				{
@@ -161,7 +158,7 @@ public class Moying : MonoBehaviour
 
 	public void Moyingattack()
 	{
-		if ((double)this.dis <= 2.7)
+		if (this.dis <= 2.7)
 		{
 			GameObject.Find("Player").GetComponent<Player>().Ishitmoyingattack();
 		}

@@ -120,7 +120,7 @@ public class Player : MonoBehaviour
         {
             Rigidbody2D rg = transform.GetComponent<Rigidbody2D>();
 
-            moveSpeed = (float)rg.velocity.magnitude + 1;
+            moveSpeed = rg.velocity.magnitude + 1;
 
             if (Input.GetKeyDown(KeyCode.Q))
             {

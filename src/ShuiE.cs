@@ -11,7 +11,7 @@ public class ShuiE : MonoBehaviour
 	{
 		this.xP = GameObject.Find("Player").GetComponent<Transform>().position.x;
 		this.xS = base.transform.position.x;
-		if ((float)this.Hp <= 0.1f)
+		if (this.Hp <= 0.1f)
 		{
 			Destroy(base.gameObject, 2f);
 			this.Speed = 0f;
@@ -37,8 +37,8 @@ public class ShuiE : MonoBehaviour
 				this.ti -= Time.deltaTime;
 				if (this.ti <= 0f)
 				{
-					this.T = (float)Random.Range(1, 4);
-					this.ti = (float)Random.Range(1, 5);
+					this.T = Random.Range(1, 4);
+					this.ti = Random.Range(1, 5);
 				}
 				if (this.T == 1f)
 				{
@@ -87,7 +87,7 @@ public class ShuiE : MonoBehaviour
 				}
 				else
 				{
-					if ((double)this.dis <= 1.0 && (double)this.dis >= -1.0)
+					if (this.dis <= 1.0 && this.dis >= -1.0)
 					{
 						if (this.tim >= 4f)
 						{

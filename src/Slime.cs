@@ -9,7 +9,7 @@ public class Slime : MonoBehaviour
 
 	private void Update()
 	{
-		if ((float)this.Hp <= 0.1f)
+		if (this.Hp <= 0.1f)
 		{
 			Destroy(base.gameObject, 2f);
 			this.Speed = 0f;
@@ -35,8 +35,8 @@ public class Slime : MonoBehaviour
 				this.ti -= Time.deltaTime;
 				if (this.ti <= 0f)
 				{
-					this.T = (float)Random.Range(1, 4);
-					this.ti = (float)Random.Range(1, 5);
+					this.T = Random.Range(1, 4);
+					this.ti = Random.Range(1, 5);
 				}
 				if (this.T == 1f)
 				{
@@ -86,7 +86,7 @@ public class Slime : MonoBehaviour
 					this.Speed = 0f;
 					return;
 				}
-				if ((double)this.dis <= 1.0 && (double)this.dis >= -1.0)
+				if (this.dis <= 1.0 && this.dis >= -1.0)
 				{
 					if (this.tim >= 4f)
 					{
