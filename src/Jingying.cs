@@ -31,8 +31,7 @@ public class Jingying : MonoBehaviour
             Speed = 0;
             if (P)
             {
-                int T = Random.Range(1,100);
-                if (T == 2)
+                if (Random.Range(1,100) == 2)
                 {
                     GameObject.Find("BaoshiT").GetComponent<BaoshiManager>().Huangbaoshi = true;
                 }

@@ -140,14 +140,10 @@ public class Player : MonoBehaviour
                 basicStamina += 1;
                 t = 1.0f;
             }
-            int STA2 = (int)STA;
-            STA = STA2;
-            int MAXSTA2 = (int)STAMax;
-            STAMax = MAXSTA2;
-            int MAXLNA = (int)Lan;
-            Lan = MAXLNA;
-            int MAXLNAMax = (int)LanMax;
-            LanMax = MAXLNAMax;
+            STA = (int)STA;
+            STAMax = (int)STAMax;
+            Lan = (int)Lan;
+            LanMax = (int)LanMax;
             GameObject.Find("PlayerBl").GetComponent<Image>().fillAmount = STA / STAMax;
             GameObject.Find("PlayerBlText").GetComponent<Text>().text = STA + " ";
             GameObject.Find("PlayerBlTextM").GetComponent<Text>().text = "/ " + STAMax;

@@ -18,8 +18,7 @@ public class ShuiE : MonoBehaviour
 			this.ani.SetBool("isdie", true);
 			if (this.P)
 			{
-				int num = Random.Range(1, 200);
-				if (num == 2)
+				if (Random.Range(1, 200) == 2)
 				{
 					GameObject.Find("BaoshiT").GetComponent<BaoshiManager>().Qingbaoshi = true;
 				}
