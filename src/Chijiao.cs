@@ -59,8 +59,8 @@ public class Chijiao : MonoBehaviour
             GameObject.Find("ChijiaoBloodText").GetComponent<Text>().text = Hp.ToString();
 
             dis = Vector2.Distance(transform.position, player.transform.position);
-            if (Hp == 8000) { return; }
-            if (Hp != 8000)
+            if (Hp == HpMax) { return; }
+            if (Hp != HpMax)
             {
                 PlayA();
                 xP = GameObject.Find("Player").GetComponent<Transform>().position.x;

@@ -50,8 +50,8 @@ public class Hushen : MonoBehaviour
             GameObject.Find("HushenBloodText").GetComponent<Text>().text = Hp.ToString();
 
             dis = Vector2.Distance(transform.position, player.transform.position);
-            if (Hp == 5000) { return; }
-            if (Hp != 5000)
+            if (Hp == HpMax) { return; }
+            if (Hp != HpMax)
             {
                 PlayA();
              

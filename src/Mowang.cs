@@ -25,11 +25,11 @@ public class Mowang : MonoBehaviour
 		GameObject.Find("MowangBlood").GetComponent<Image>().fillAmount = (float)this.Hp / this.HpMax;
 		GameObject.Find("MowangBloodText").GetComponent<Text>().text = this.Hp.ToString();
 		this.dis = Vector2.Distance(base.transform.position, this.player.transform.position);
-		if (this.Hp == 5000)
+		if (this.Hp == this.HpMax)
 		{
 			return;
 		}
-		if (this.Hp != 5000)
+		if (this.Hp != this.HpMax)
 		{
 			this.xS = base.transform.position.x;
 			this.PlayA();

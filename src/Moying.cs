@@ -26,11 +26,11 @@ public class Moying : MonoBehaviour
 		GameObject.Find("MoyingBlood").GetComponent<Image>().fillAmount = (float)this.Hp / this.HpMax;
 		GameObject.Find("MoyingBloodText").GetComponent<Text>().text = this.Hp.ToString();
 		this.dis = Vector2.Distance(base.transform.position, this.player.transform.position);
-		if (this.Hp == 5000)
+		if (this.Hp == this.HpMax)
 		{
 			return;
 		}
-		if (this.Hp != 5000)
+		if (this.Hp != this.HpMax)
 		{
 			this.xS = base.transform.position.x;
 			this.PlayA();
