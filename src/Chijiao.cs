@@ -7,7 +7,7 @@ public class Chijiao : MonoBehaviour
     public Animator ani;
     public float tim;
     float xP;
-    Vector3 v;
+    Vector3 knockTo;
     float dis;
     public AudioClip guang;
     public AudioClip hua;
@@ -16,10 +16,10 @@ public class Chijiao : MonoBehaviour
     AudioSource source;
 
     private int Hp = 8000;//血量
-    private float ti = 1; //延时
-    private float T = 3;//随机判断
-    bool M = true;
-    bool M2 = true;
+    private float delay = 1; //延时
+    private float choice = 3;//随机判断
+    bool themeToStart = true;
+    bool themeToEnd = true;
     public bool Smusic = true;
     private int HpMax = 8000;
 
@@ -44,10 +44,10 @@ public class Chijiao : MonoBehaviour
             GameObject.Find("Snow7").GetComponent<SpriteRenderer>().color = Color.white;
             GameObject.Find("Snow8").GetComponent<SpriteRenderer>().color = Color.white;
             GetComponent<SpriteRenderer>().color = Color.red;
-            if (M2)
+            if (themeToEnd)
             {
                 DieMuisc();
-                M2 = false;
+                themeToEnd = false;
             }
             
             GameObject.Find("BaoshiT").GetComponent<BaoshiManager>().Hongbaoshi = true;
@@ -70,7 +70,7 @@ public class Chijiao : MonoBehaviour
                     return;
                 }
                 //随机时间  随机攻击
-                ti -= Time.deltaTime;
+                delay -= Time.deltaTime;
                 
                     if (dis <= 2)
                 {
@@ -85,29 +85,29 @@ public class Chijiao : MonoBehaviour
                     GameObject.Find("Snow8").GetComponent<SpriteRenderer>().color = Color.white;
                     if (tim >= 2.0)
                     {
-                            if (ti <= 0)
+                            if (delay <= 0)
                         {
-                            T = Random.Range(1, 5);
-                            ti = 4;
-                            if (T == 1)
+                            choice = Random.Range(1, 5);
+                            delay = 4;
+                            if (choice == 1)
                             {
                                 ani.SetBool("isattack", true);
                                 Invoke("isattackf", 0.5f);
                                 tim = -2;
                             }
-                            if (T == 2)
+                            if (choice == 2)
                             {
                                 ani.SetBool("isattack", true);
                                 Invoke("isattackf", 0.5f);
                                 tim = -2;
                             }
-                            if (T == 3)
+                            if (choice == 3)
                             {
                                 ani.SetBool("isskill1", true);
                                 Invoke("isskill1f", 0.5f);
                                 tim = -2;
                             }
-                            if (T == 4)
+                            if (choice == 4)
                             {
                                 ani.SetBool("isskill2", true);
                                 Invoke("isskill2f", 0.5f);
@@ -157,7 +157,7 @@ public class Chijiao : MonoBehaviour
             {
                 if (a == true)
                 {
-                    v.x = transform.position.x - 1;
+                    knockTo.x = transform.position.x - 1;
                     a = false;
                 }
             }
@@ -165,7 +165,7 @@ public class Chijiao : MonoBehaviour
             {
                 if (a == true)
                 {
-                    v.x = transform.position.x + 1;
+                    knockTo.x = transform.position.x + 1;
                     a = false;
                 }
 
@@ -190,11 +190,11 @@ public class Chijiao : MonoBehaviour
 
     void PlayA()
     {
-        if (M == true)
+        if (themeToStart == true)
         {
             GameObject.Find("SceneM").GetComponent<AudioSource>().Stop();
             source.PlayOneShot(guang, 1f);
-            M = false;
+            themeToStart = false;
         }
 
     }

@@ -7,7 +7,7 @@ public class EnemyManager : MonoBehaviour
     GameObject enemy2;
     GameObject enemy3;
     float CreatTime = 5;
-    float M ;
+    float enemyCount ;
     // Start is called before the first frame update
     void Start()
     {
@@ -22,9 +22,9 @@ public class EnemyManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        M = GameObject.Find("Enemy").transform.childCount;
+        enemyCount = GameObject.Find("Enemy").transform.childCount;
         CreatTime -= Time.deltaTime;
-        if (M>20)
+        if (enemyCount>20)
         {
             return;
         }
@@ -32,8 +32,8 @@ public class EnemyManager : MonoBehaviour
         {
             if (GameObject.Find("boxright").GetComponent<Boxright>().SceneN == 9) {
                 CreatTime = 1;
-                int T = Random.Range(1, 2);
-                if (T == 1)
+                int choice = Random.Range(1, 2);
+                if (choice == 1)
                 {
                     Enemy = Instantiate(enemy3);
                     Enemy.transform.position = new Vector3(Random.Range(0f, 180f), -1.2f, -0.05613255f);
@@ -45,20 +45,20 @@ public class EnemyManager : MonoBehaviour
             else
             {
                 CreatTime = 1;
-                int T = Random.Range(1, 3);
-                if (T == 1)
+                int choice = Random.Range(1, 3);
+                if (choice == 1)
                 {
                     Enemy = Instantiate(enemy1);
                     Enemy.transform.position = new Vector3(Random.Range(0f, 180f), -1.11f, -0.05613255f);
                     Enemy.transform.parent = GameObject.Find("Enemy").transform;
                 }
-                if (T == 2)
+                if (choice == 2)
                 {
                     Enemy = Instantiate(enemy2);
                     Enemy.transform.position = new Vector3(Random.Range(0f, 180f), -1.11f, -0.05613255f);
                     Enemy.transform.parent = GameObject.Find("Enemy").transform;
                 }
-                M--;
+                enemyCount--;
             }
         }
     }

@@ -7,14 +7,14 @@ public class Jingying : MonoBehaviour
     public float tim;
     float xP;
     float xS;
-    Vector3 v;
+    Vector3 knockTo;
     bool hitm = false;
     public float dis;
     private int Hp = 1000;//血量
     private float Speed = 3;//移动速度  
-    private float ti = 1; //延时
-    private float T = 3;//随机判断
-    bool P = true;
+    private float delay = 1; //延时
+    private float choice = 3;//随机判断
+    bool rewardToGive = true;
     
     // Start is called before the first frame update
     void Start()
@@ -29,7 +29,7 @@ public class Jingying : MonoBehaviour
         {
             Destroy(gameObject, 2);
             Speed = 0;
-            if (P)
+            if (rewardToGive)
             {
                 if (Random.Range(1,100) == 2)
                 {
@@ -37,7 +37,7 @@ public class Jingying : MonoBehaviour
                 }
                 GameObject.Find("Player").GetComponent<Player>().STAMax += 10;
                 GameObject.Find("Player").GetComponent<Player>().LanMax += 10;
-                P = false;
+                rewardToGive = false;
             }
            
         }
@@ -48,13 +48,13 @@ public class Jingying : MonoBehaviour
             //随机移动
             if (Hp == 1000)
             {
-                ti -= Time.deltaTime;
-                if (ti <= 0)
+                delay -= Time.deltaTime;
+                if (delay <= 0)
                 {
-                    T = Random.Range(1, 4);
-                    ti = Random.Range(1, 5);
+                    choice = Random.Range(1, 4);
+                    delay = Random.Range(1, 5);
                 }
-                if (T==1)
+                if (choice==1)
                 {
                    
                         Vector3 v = transform.localScale;
@@ -64,7 +64,7 @@ public class Jingying : MonoBehaviour
                         transform.Translate(Vector3.left * Speed * Time.deltaTime);
                     
                 }
-                else if (T == 2)
+                else if (choice == 2)
                 {
 
                     Vector3 v = transform.localScale;
@@ -73,7 +73,7 @@ public class Jingying : MonoBehaviour
                     Speed = 1;
                     transform.Translate(Vector3.right * Speed * Time.deltaTime);
                 }
-                else if (T == 3)
+                else if (choice == 3)
                 {
                    
                         Speed = 0;
@@ -85,16 +85,16 @@ public class Jingying : MonoBehaviour
 
                 xP = GameObject.Find("Player").GetComponent<Transform>().position.x;
                 xS = transform.position.x;
-                float a = xS - xP;
+                float offset = xS - xP;
                 
-                 if (a >= 0)
+                 if (offset >= 0)
                 {
 
                     Vector3 v = transform.localScale;
                     v.x = 1;
                     transform.localScale = v;
                 }
-                if (a < 0)
+                if (offset < 0)
                 {
 
 
@@ -103,12 +103,12 @@ public class Jingying : MonoBehaviour
                     transform.localScale = v;
 
                 }
-                if (a >= 2)
+                if (offset >= 2)
                 {
                     Speed = 2;
                     transform.Translate(Vector2.left * Speed * Time.deltaTime);
                 }
-                if (a <=- 2)
+                if (offset <=- 2)
                 {
                     Speed = 2;
                     transform.Translate(Vector2.right * Speed * Time.deltaTime);
@@ -158,7 +158,7 @@ public class Jingying : MonoBehaviour
             {
                 if (a == true)
                 {
-                    v.x = transform.position.x - 1;
+                    knockTo.x = transform.position.x - 1;
                     a = false;
                 }
             }
@@ -166,7 +166,7 @@ public class Jingying : MonoBehaviour
             {
                 if (a == true)
                 {
-                    v.x = transform.position.x + 1;
+                    knockTo.x = transform.position.x + 1;
                     a = false;
                 }
 
@@ -190,7 +190,7 @@ public class Jingying : MonoBehaviour
             {
                 if (a == true)
                 {
-                    v.x = transform.position.x - 2;
+                    knockTo.x = transform.position.x - 2;
                     a = false;
                 }
             }
@@ -198,7 +198,7 @@ public class Jingying : MonoBehaviour
             {
                 if (a == true)
                 {
-                    v.x = transform.position.x + 2;
+                    knockTo.x = transform.position.x + 2;
                     a = false;
                 }
             }
@@ -234,7 +234,7 @@ public class Jingying : MonoBehaviour
             {
                 hitmo();
             }
-            if (transform.position.x <= v.x)
+            if (transform.position.x <= knockTo.x)
             {
                 hitm = false;
             }
@@ -245,7 +245,7 @@ public class Jingying : MonoBehaviour
             {
                 hitmo1();
             }
-            if (transform.position.x >= v.x)
+            if (transform.position.x >= knockTo.x)
             {
                 hitm = false;
             }

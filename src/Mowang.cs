@@ -14,10 +14,10 @@ public class Mowang : MonoBehaviour
 		if (this.Hp <= 0.1f)
 		{
 			base.GetComponent<SpriteRenderer>().color = Color.red;
-			if (this.M2)
+			if (this.themeToEnd)
 			{
 				this.DieMuisc();
-				this.M2 = false;
+				this.themeToEnd = false;
 			}
 			GameObject.Find("zuihouyidao").GetComponent<CanvasGroup>().alpha = 1f;
 			return;
@@ -39,44 +39,44 @@ public class Mowang : MonoBehaviour
 			{
 				return;
 			}
-			this.ti -= Time.deltaTime;
-			if (this.dis <= 3f && this.tim >= 0f && this.ti <= 0f)
+			this.delay -= Time.deltaTime;
+			if (this.dis <= 3f && this.tim >= 0f && this.delay <= 0f)
 			{
-				this.T = Random.Range(1, 5);
-				this.ti = 4f;
-				if (this.T == 1f)
+				this.choice = Random.Range(1, 5);
+				this.delay = 4f;
+				if (this.choice == 1f)
 				{
 					this.ani.SetBool("isattack", true);
 					base.Invoke("isattackf", 0.5f);
 					this.tim = -2f;
 				}
-				if (this.T == 2f)
+				if (this.choice == 2f)
 				{
 					this.ani.SetBool("isattack", true);
 					base.Invoke("isattackf", 0.5f);
 					this.tim = -2f;
 				}
-				if (this.T == 3f)
+				if (this.choice == 3f)
 				{
 					this.ani.SetBool("isskill1", true);
 					base.Invoke("isskill1f", 0.5f);
 					this.tim = -2f;
 				}
-				if (this.T == 4f)
+				if (this.choice == 4f)
 				{
 					this.ani.SetBool("isskill1", true);
 					base.Invoke("isskill1f", 0.5f);
 					this.tim = -2f;
 				}
 			}
-			float num2 = this.xS - this.xP;
-			if (num2 >= 0f)
+			float offset = this.xS - this.xP;
+			if (offset >= 0f)
 			{
 				Vector3 localScale = base.transform.localScale;
 				localScale.x = 1f;
 				base.transform.localScale = localScale;
 			}
-			if (num2 < 0f)
+			if (offset < 0f)
 			{
 				Vector3 localScale = base.transform.localScale;
 				localScale.x = -1f;
@@ -84,14 +84,14 @@ public class Mowang : MonoBehaviour
 			}
 			if (this.dis >= 3f)
 			{
-				if (this.ti <= 0f)
+				if (this.delay <= 0f)
 				{
-					this.T = Random.Range(1, 4);
-					this.ti = 4f;
-					if (this.T == 1f)
+					this.choice = Random.Range(1, 4);
+					this.delay = 4f;
+					if (this.choice == 1f)
 					{
-						num2 = this.xS - this.xP;
-						if (num2 >= 2f)
+						offset = this.xS - this.xP;
+						if (offset >= 2f)
 						{
 							Vector3 localScale = base.transform.localScale;
 							localScale.x = 1f;
@@ -100,7 +100,7 @@ public class Mowang : MonoBehaviour
 							base.Invoke("isattackt", 0.5f);
 							base.Invoke("isattackf", 0.7f);
 						}
-						if (num2 <= -2f)
+						if (offset <= -2f)
 						{
 							Vector3 localScale = base.transform.localScale;
 							localScale.x = -1f;
@@ -111,13 +111,13 @@ public class Mowang : MonoBehaviour
 						}
 						this.tim = -2f;
 					}
-					if (this.T == 2f)
+					if (this.choice == 2f)
 					{
 						this.ani.SetBool("isskill1", true);
 						base.Invoke("isskill1f", 0.6f);
 						this.tim = -2f;
 					}
-					if (this.T == 3f)
+					if (this.choice == 3f)
 					{
 						this.ani.SetBool("isskill1", true);
 						base.Invoke("isskill1f", 0.6f);
@@ -170,11 +170,11 @@ public class Mowang : MonoBehaviour
 
 	private void PlayA()
 	{
-		if (this.M)
+		if (this.themeToStart)
 		{
 			GameObject.Find("SceneM").GetComponent<AudioSource>().Stop();
 			this.source.PlayOneShot(this.guang, 1f);
-			this.M = false;
+			this.themeToStart = false;
 		}
 	}
 
@@ -275,7 +275,7 @@ public class Mowang : MonoBehaviour
 
 	private float xS;
 
-	private Vector3 v;
+	private Vector3 knockTo;
 
 	private float dis;
 
@@ -291,13 +291,13 @@ public class Mowang : MonoBehaviour
 
 	private int Hp = 5000;
 
-	private float ti = 1f;
+	private float delay = 1f;
 
-	private float T = 3f;
+	private float choice = 3f;
 
-	private bool M = true;
+	private bool themeToStart = true;
 
-	private bool M2 = true;
+	private bool themeToEnd = true;
 
 	public bool Smusic = true;
 

@@ -15,10 +15,10 @@ public class Moying : MonoBehaviour
 		{
 			base.GetComponent<SpriteRenderer>().color = Color.red;
 			this.ani.SetBool("isdie", true);
-			if (this.M2)
+			if (this.themeToEnd)
 			{
 				this.DieMuisc();
-				this.M2 = false;
+				this.themeToEnd = false;
 			}
 			GameObject.Find("BaoshiT").GetComponent<BaoshiManager>().Chengbaoshi = true;
 			return;
@@ -40,33 +40,33 @@ public class Moying : MonoBehaviour
 			{
 				return;
 			}
-			this.ti -= Time.deltaTime;
-			if (this.dis <= 3f && this.tim >= 0f && this.ti <= 0f)
+			this.delay -= Time.deltaTime;
+			if (this.dis <= 3f && this.tim >= 0f && this.delay <= 0f)
 			{
-				this.T = Random.Range(1, 5);
-				this.ti = 4f;
-				if (this.T == 1f)
+				this.choice = Random.Range(1, 5);
+				this.delay = 4f;
+				if (this.choice == 1f)
 				{
 					this.ani.SetBool("isattack", true);
 					base.Invoke("isattackf", 0.5f);
 					this.tim = -2f;
 					print(1);
 				}
-				if (this.T == 2f)
+				if (this.choice == 2f)
 				{
 					this.ani.SetBool("isattack", true);
 					base.Invoke("isattackf", 0.5f);
 					this.tim = -2f;
 					print(2);
 				}
-				if (this.T == 3f)
+				if (this.choice == 3f)
 				{
 					this.ani.SetBool("isskill1", true);
 					base.Invoke("isskill1f", 0.5f);
 					this.tim = -2f;
 					print(3);
 				}
-				if (this.T == 4f)
+				if (this.choice == 4f)
 				{
 					this.ani.SetBool("isskill2", true);
 					base.Invoke("isskill2f", 0.5f);
@@ -77,8 +77,8 @@ public class Moying : MonoBehaviour
 			if (this.dis >= 2f)
 			{
 				this.x += Time.deltaTime;
-				float num2 = this.xS - this.xP;
-				if (num2 >= 2f)
+				float offset = this.xS - this.xP;
+				if (offset >= 2f)
 				{
 					this.ani.SetBool("isskill3", true);
 					Vector3 localScale = base.transform.localScale;
@@ -86,11 +86,11 @@ public class Moying : MonoBehaviour
 					base.transform.localScale = localScale;
 					base.transform.Translate(Vector2.left * 1.5f * Time.deltaTime);
 				}
-				if (num2 < 2f && num2 > -2f)
+				if (offset < 2f && offset > -2f)
 				{
 					this.isskill3f();
 				}
-				if (num2 <= -2f)
+				if (offset <= -2f)
 				{
 					this.ani.SetBool("isskill3", true);
 					Vector3 localScale = base.transform.localScale;
@@ -98,7 +98,7 @@ public class Moying : MonoBehaviour
 					base.transform.localScale = localScale;
 					base.transform.Translate(Vector2.right * 1.5f * Time.deltaTime);
 				}
-				print(num2);
+				print(offset);
 			}
 		}
 	}
@@ -122,11 +122,11 @@ public class Moying : MonoBehaviour
 
 	private void PlayA()
 	{
-		if (this.M)
+		if (this.themeToStart)
 		{
 			GameObject.Find("SceneM").GetComponent<AudioSource>().Stop();
 			this.source.PlayOneShot(this.guang, 1f);
-			this.M = false;
+			this.themeToStart = false;
 		}
 	}
 
@@ -225,7 +225,7 @@ public class Moying : MonoBehaviour
 
 	private float xS;
 
-	private Vector3 v;
+	private Vector3 knockTo;
 
 	private float dis;
 
@@ -241,13 +241,13 @@ public class Moying : MonoBehaviour
 
 	private int Hp = 5000;
 
-	private float ti = 1f;
+	private float delay = 1f;
 
-	private float T = 3f;
+	private float choice = 3f;
 
-	private bool M = true;
+	private bool themeToStart = true;
 
-	private bool M2 = true;
+	private bool themeToEnd = true;
 
 	public bool Smusic = true;
 

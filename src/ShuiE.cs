@@ -16,7 +16,7 @@ public class ShuiE : MonoBehaviour
 			Destroy(base.gameObject, 2f);
 			this.Speed = 0f;
 			this.ani.SetBool("isdie", true);
-			if (this.P)
+			if (this.rewardToGive)
 			{
 				if (Random.Range(1, 200) == 2)
 				{
@@ -24,7 +24,7 @@ public class ShuiE : MonoBehaviour
 				}
 				GameObject.Find("Player").GetComponent<Player>().STAMax++;
 				GameObject.Find("Player").GetComponent<Player>().LanMax++;
-				this.P = false;
+				this.rewardToGive = false;
 				return;
 			}
 		}
@@ -33,13 +33,13 @@ public class ShuiE : MonoBehaviour
 			this.dis = Vector2.Distance(base.transform.position, this.player.transform.position);
 			if (this.Hp == 100)
 			{
-				this.ti -= Time.deltaTime;
-				if (this.ti <= 0f)
+				this.delay -= Time.deltaTime;
+				if (this.delay <= 0f)
 				{
-					this.T = Random.Range(1, 4);
-					this.ti = Random.Range(1, 5);
+					this.choice = Random.Range(1, 4);
+					this.delay = Random.Range(1, 5);
 				}
-				if (this.T == 1f)
+				if (this.choice == 1f)
 				{
 					Vector3 localScale = base.transform.localScale;
 					localScale.x = 1f;
@@ -47,7 +47,7 @@ public class ShuiE : MonoBehaviour
 					this.Speed = 1f;
 					base.transform.Translate(Vector3.left * this.Speed * Time.deltaTime);
 				}
-				else if (this.T == 2f)
+				else if (this.choice == 2f)
 				{
 					Vector3 localScale = base.transform.localScale;
 					localScale.x = -1f;
@@ -55,15 +55,15 @@ public class ShuiE : MonoBehaviour
 					this.Speed = 1f;
 					base.transform.Translate(Vector3.right * this.Speed * Time.deltaTime);
 				}
-				else if (this.T == 3f)
+				else if (this.choice == 3f)
 				{
 					this.Speed = 0f;
 				}
 			}
 			if (this.Hp != 100)
 			{
-				float num2 = this.xS - this.xP;
-				if (num2 >= 1f)
+				float offset = this.xS - this.xP;
+				if (offset >= 1f)
 				{
 					Vector3 localScale = base.transform.localScale;
 					localScale.x = 1f;
@@ -71,7 +71,7 @@ public class ShuiE : MonoBehaviour
 					this.Speed = 1f;
 					base.transform.Translate(Vector2.left * this.Speed * Time.deltaTime);
 				}
-				if (num2 <= -1f)
+				if (offset <= -1f)
 				{
 					Vector3 localScale = base.transform.localScale;
 					localScale.x = -1f;
@@ -115,12 +115,12 @@ public class ShuiE : MonoBehaviour
 			bool flag = true;
 			if (base.transform.localScale.x == -1f && flag)
 			{
-				this.v.x = base.transform.position.x - 1f;
+				this.knockTo.x = base.transform.position.x - 1f;
 				flag = false;
 			}
 			if (base.transform.localScale.x == 1f && flag)
 			{
-				this.v.x = base.transform.position.x + 1f;
+				this.knockTo.x = base.transform.position.x + 1f;
 				flag = false;
 			}
 			this.hitm = true;
@@ -137,12 +137,12 @@ public class ShuiE : MonoBehaviour
 			bool flag2 = true;
 			if (base.transform.localScale.x == -1f && flag2)
 			{
-				this.v.x = base.transform.position.x - 2f;
+				this.knockTo.x = base.transform.position.x - 2f;
 				flag2 = false;
 			}
 			if (base.transform.localScale.x == 1f && flag2)
 			{
-				this.v.x = base.transform.position.x + 2f;
+				this.knockTo.x = base.transform.position.x + 2f;
 				flag2 = false;
 			}
 			this.hitm = true;
@@ -182,7 +182,7 @@ public class ShuiE : MonoBehaviour
 			{
 				this.hitmo();
 			}
-			if (base.transform.position.x <= this.v.x)
+			if (base.transform.position.x <= this.knockTo.x)
 			{
 				this.hitm = false;
 			}
@@ -193,7 +193,7 @@ public class ShuiE : MonoBehaviour
 			{
 				this.hitmo1();
 			}
-			if (base.transform.position.x >= this.v.x)
+			if (base.transform.position.x >= this.knockTo.x)
 			{
 				this.hitm = false;
 			}
@@ -225,7 +225,7 @@ public class ShuiE : MonoBehaviour
 
 	private float xS;
 
-	private Vector3 v;
+	private Vector3 knockTo;
 
 	private bool hitm;
 
@@ -235,9 +235,9 @@ public class ShuiE : MonoBehaviour
 
 	private float Speed = 1f;
 
-	private float ti = 1f;
+	private float delay = 1f;
 
-	private float T = 3f;
+	private float choice = 3f;
 
-	private bool P = true;
+	private bool rewardToGive = true;
 }

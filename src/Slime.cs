@@ -14,7 +14,7 @@ public class Slime : MonoBehaviour
 			Destroy(base.gameObject, 2f);
 			this.Speed = 0f;
 			this.ani.SetBool("isdie", true);
-			if (this.P)
+			if (this.rewardToGive)
 			{
 				if (Random.Range(1, 200) == 2)
 				{
@@ -22,7 +22,7 @@ public class Slime : MonoBehaviour
 				}
 				GameObject.Find("Player").GetComponent<Player>().STAMax++;
 				GameObject.Find("Player").GetComponent<Player>().LanMax++;
-				this.P = false;
+				this.rewardToGive = false;
 				return;
 			}
 		}
@@ -31,13 +31,13 @@ public class Slime : MonoBehaviour
 			this.dis = Vector2.Distance(base.transform.position, this.player.transform.position);
 			if (this.Hp == 100)
 			{
-				this.ti -= Time.deltaTime;
-				if (this.ti <= 0f)
+				this.delay -= Time.deltaTime;
+				if (this.delay <= 0f)
 				{
-					this.T = Random.Range(1, 4);
-					this.ti = Random.Range(1, 5);
+					this.choice = Random.Range(1, 4);
+					this.delay = Random.Range(1, 5);
 				}
-				if (this.T == 1f)
+				if (this.choice == 1f)
 				{
 					Vector3 localScale = base.transform.localScale;
 					localScale.x = 1f;
@@ -45,7 +45,7 @@ public class Slime : MonoBehaviour
 					this.Speed = 1f;
 					base.transform.Translate(Vector3.left * this.Speed * Time.deltaTime);
 				}
-				else if (this.T == 2f)
+				else if (this.choice == 2f)
 				{
 					Vector3 localScale = base.transform.localScale;
 					localScale.x = -1f;
@@ -53,7 +53,7 @@ public class Slime : MonoBehaviour
 					this.Speed = 1f;
 					base.transform.Translate(Vector3.right * this.Speed * Time.deltaTime);
 				}
-				else if (this.T == 3f)
+				else if (this.choice == 3f)
 				{
 					this.Speed = 0f;
 				}
@@ -62,8 +62,8 @@ public class Slime : MonoBehaviour
 			{
 				this.xP = GameObject.Find("Player").GetComponent<Transform>().position.x;
 				this.xS = base.transform.position.x;
-				float num2 = this.xS - this.xP;
-				if (num2 >= 1f)
+				float offset = this.xS - this.xP;
+				if (offset >= 1f)
 				{
 					Vector3 localScale = base.transform.localScale;
 					localScale.x = 1f;
@@ -71,7 +71,7 @@ public class Slime : MonoBehaviour
 					this.Speed = 1f;
 					base.transform.Translate(Vector2.left * this.Speed * Time.deltaTime);
 				}
-				if (num2 <= -1f)
+				if (offset <= -1f)
 				{
 					Vector3 localScale = base.transform.localScale;
 					localScale.x = -1f;
@@ -119,12 +119,12 @@ public class Slime : MonoBehaviour
 			bool flag = true;
 			if (base.transform.localScale.x == -1f && flag)
 			{
-				this.v.x = base.transform.position.x - 1f;
+				this.knockTo.x = base.transform.position.x - 1f;
 				flag = false;
 			}
 			if (base.transform.localScale.x == 1f && flag)
 			{
-				this.v.x = base.transform.position.x + 1f;
+				this.knockTo.x = base.transform.position.x + 1f;
 				flag = false;
 			}
 			this.hitm = true;
@@ -141,12 +141,12 @@ public class Slime : MonoBehaviour
 			bool flag2 = true;
 			if (base.transform.localScale.x == -1f && flag2)
 			{
-				this.v.x = base.transform.position.x - 2f;
+				this.knockTo.x = base.transform.position.x - 2f;
 				flag2 = false;
 			}
 			if (base.transform.localScale.x == 1f && flag2)
 			{
-				this.v.x = base.transform.position.x + 2f;
+				this.knockTo.x = base.transform.position.x + 2f;
 				flag2 = false;
 			}
 			this.hitm = true;
@@ -186,7 +186,7 @@ public class Slime : MonoBehaviour
 			{
 				this.hitmo();
 			}
-			if (base.transform.position.x <= this.v.x)
+			if (base.transform.position.x <= this.knockTo.x)
 			{
 				this.hitm = false;
 			}
@@ -197,7 +197,7 @@ public class Slime : MonoBehaviour
 			{
 				this.hitmo1();
 			}
-			if (base.transform.position.x >= this.v.x)
+			if (base.transform.position.x >= this.knockTo.x)
 			{
 				this.hitm = false;
 			}
@@ -229,7 +229,7 @@ public class Slime : MonoBehaviour
 
 	private float xS;
 
-	private Vector3 v;
+	private Vector3 knockTo;
 
 	private bool hitm;
 
@@ -239,9 +239,9 @@ public class Slime : MonoBehaviour
 
 	private float Speed = 1f;
 
-	private float ti = 1f;
+	private float delay = 1f;
 
-	private float T = 3f;
+	private float choice = 3f;
 
-	private bool P = true;
+	private bool rewardToGive = true;
 }
