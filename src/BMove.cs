@@ -14,9 +14,9 @@ public class BMove : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		target=Camera.main.transform;
-		Vector3 migth = transform.position;
-		migth.x = target.position.x*6/8+25;
-		transform.position = migth; 
+		Vector3 position = transform.position;
+		position.x = target.position.x*6/8+25;
+		transform.position = position; 
 	}
 
 }

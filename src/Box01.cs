@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 public class Box01 : MonoBehaviour
 {
     public float SceneN;
-    bool b = false;
+    bool touching = false;
     // Start is called before the first frame update
     void Start()
     {
@@ -31,7 +31,7 @@ public class Box01 : MonoBehaviour
             Vector3 loadingVe = GameObject.Find("Loading").GetComponent<Transform>().position;
             loadingVe.x = GameObject.Find("Player").GetComponent<Transform>().position.x;
             GameObject.Find("Loading").GetComponent<Transform>().position = loadingVe;
-            if (b == true)
+            if (touching == true)
             {
                 if (Input.GetKeyDown(KeyCode.K))
                 {
@@ -40,7 +40,7 @@ public class Box01 : MonoBehaviour
                     SceneManager.LoadSceneAsync("Scene5");
                     Invoke("p", 0.001f);
                     GameObject.Find("boxleft").GetComponent<Boxleft>().SceneName = 5;
-                    b = false;
+                    touching = false;
                 }
             }
         }
@@ -51,18 +51,18 @@ public class Box01 : MonoBehaviour
         {
             if (SceneN == 8)
             {
-                b = true;
+                touching = true;
             }
             else
             {
-                b = false;
+                touching = false;
             }
 
         }
     }
     private void OnTriggerExit2D(Collider2D collision)
     {
-        b = false;
+        touching = false;
     }
 
     public void p()
@@ -75,14 +75,14 @@ public class Box01 : MonoBehaviour
     }
     public void Box1()
     {
-        if (b == true)
+        if (touching == true)
         {
             GameObject.Find("Loading").GetComponent<SpriteRenderer>().enabled = true;
             Invoke("f", 1.0f);
             SceneManager.LoadSceneAsync("Scene5");
             Invoke("p", 0.001f);
             GameObject.Find("boxleft").GetComponent<Boxleft>().SceneName = 5;
-            b = false;
+            touching = false;
         }
     }
 }

@@ -27,7 +27,7 @@ public class Player : MonoBehaviour
     AudioSource hu;
     private bool Sk1 = false;
     private bool Sk2 = false;
-    Vector3 _V;
+    Vector3 dashTo;
     GameObject Skill2;
     GameObject Skill2P;
     float Sk2Tim;
@@ -193,14 +193,14 @@ public class Player : MonoBehaviour
             {
                 if (transform.localScale.x == -1)
                 {
-                    if (_V.x <= transform.position.x)
+                    if (dashTo.x <= transform.position.x)
                     {
                         transform.Translate(Vector3.right * -15 * Time.deltaTime, Space.Self);
                     }
                 }
                 if (transform.localScale.x == 1)
                 {
-                    if (_V.x >= transform.position.x)
+                    if (dashTo.x >= transform.position.x)
                     {
                         transform.Translate(Vector3.right * 15 * Time.deltaTime, Space.Self);
                     }
@@ -209,13 +209,13 @@ public class Player : MonoBehaviour
             Sk2Tim += Time.deltaTime;
             if (Sk2 == true)
             {
-                float jia = Skill2P.transform.localScale.x;
-                if (jia == -1)
+                float facing = Skill2P.transform.localScale.x;
+                if (facing == -1)
                 {
                     Skill2P.GetComponent<Transform>().Translate(Vector3.right * 15 * speedM * Time.deltaTime, Space.Self);
                 }
 
-                else if (jia == 1)
+                else if (facing == 1)
                 {
                     Skill2P.GetComponent<Transform>().Translate(Vector3.right * -15 * speedM * Time.deltaTime, Space.Self);
                 }
@@ -451,12 +451,12 @@ public class Player : MonoBehaviour
 
                 if (transform.localScale.x == -1)
                 {
-                    _V.x = transform.position.x - 4;
+                    dashTo.x = transform.position.x - 4;
 
                 }
                 if (transform.localScale.x == 1)
                 {
-                    _V.x = transform.position.x + 4;
+                    dashTo.x = transform.position.x + 4;
                 }
                 Sk1 = true;
                 Sk1Tim = 0.5f;
@@ -513,19 +513,19 @@ public class Player : MonoBehaviour
             {
                 Lan -= LanMax / 3;
                 hu.PlayOneShot(hu1, 1);
-                Vector3 jia = transform.localScale;
+                Vector3 scale = transform.localScale;
 
                 if (transform.localScale.x == -1)
                 {
                     Skill2P = Instantiate(Skill2);
-                    jia.x = 1;
+                    scale.x = 1;
                 }
                 if (transform.localScale.x == 1)
                 {
                     Skill2P = Instantiate(Skill2);
-                    jia.x = -1;
+                    scale.x = -1;
                 }
-                Skill2P.GetComponent<Transform>().localScale = jia;
+                Skill2P.GetComponent<Transform>().localScale = scale;
                 Skill2P.transform.position = transform.position;
 
                 Sk2 = true;
