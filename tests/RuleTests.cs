@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// The rules and branches that the jobs rest on.
+// The rules and branches that the gameplay rests on.
 public class RuleTests : Scene
 {
     [Fact]

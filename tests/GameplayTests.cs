@@ -3,11 +3,11 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// One test a job of ../shared/JOBS.md, numbered as there.
-public class JobTests : Scene
+// One test for each thing the game does, played through the example's scene.
+public class GameplayTests : Scene
 {
     [Fact]
-    public void J01_WalkAndSpeed()
+    public void WalkAndSpeed()
     {
         Play("hold D", "run 1", "release D");
         Assert.Equal(9, P.transform.position.x, 2);
@@ -24,7 +24,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void J02_Attack()
+    public void Attack()
     {
         Play("run 1.1", "send Player Attack", "run 0.06");
         Assert.True(Anim("Player", "isAttack"));
@@ -38,7 +38,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void J03_Dash()
+    public void Dash()
     {
         Play("run 1.1", "send Player Skill1T");
         Assert.Equal(40, P.Lan);
@@ -54,7 +54,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void J04_FireSkill()
+    public void FireSkill()
     {
         Play("run 1.1", "send Player Skill2T");
         Assert.Equal(50 - 50f / 3, P.Lan);
@@ -70,7 +70,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void J05_StaminaAndManaHud()
+    public void StaminaAndManaHud()
     {
         Play("run 0.02", "send Player Ishitjingying", "run 0.02");
         Assert.Equal(0.5f, Of<Image>("PlayerBl").fillAmount);
@@ -84,7 +84,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void J06_Knapsack()
+    public void KnapsackPanel()
     {
         Play("press Q", "run 0.02", "press Tab", "run 0.02");
         Assert.InRange(Assert.Single(Knapsack.Instance.items), 1, 94);
@@ -94,7 +94,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void J07_BeingHit()
+    public void BeingHit()
     {
         Beside("Hushen", 0);
         Play("send Hushen Hushenattack");
@@ -105,7 +105,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void J08_Defeat()
+    public void Defeat()
     {
         P.STAMax = 160;
         P.LanMax = 80;
@@ -123,7 +123,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void J09_ManaFromMelee()
+    public void ManaFromMelee()
     {
         P.Lan = 10;
         Play("run 0.02", "send Hushen OnTriggerEnter2D Player");
@@ -131,7 +131,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void J10_Spawning()
+    public void Spawning()
     {
         Transform enemies = GameObject.Find("Enemy").transform;
         Play("run 4.9");
@@ -160,7 +160,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void J11_Slime()
+    public void SlimeEnemy()
     {
         GameObject slime = Spawn("Slime(Clone)");
         float x = slime.transform.position.x;
@@ -181,7 +181,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void J12_WaterSpirit()
+    public void WaterSpiritEnemy()
     {
         GameObject spirit = Spawn("Shuizhiling(Clone)");
         Beside("Shuizhiling(Clone)", 0);
@@ -192,7 +192,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void J13_Elite()
+    public void EliteEnemy()
     {
         Program.Build(9);
         GameObject elite = Spawn("jingying(Clone)");
@@ -214,7 +214,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void J14_Hushen()
+    public void BossHushen()
     {
         Play("run 0.02", "send Hushen OnTriggerEnter2D Player", "run 0.02");
         Assert.Equal(4990f / 5000, Of<Image>("HushenBlood").fillAmount);
@@ -234,7 +234,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void J15_Chijiao()
+    public void BossChijiao()
     {
         Play("run 0.02", "send Chijiao OnTriggerEnter2D Player", "run 1.1");
         Assert.Equal(7990f / 8000, Of<Image>("ChijiaoBlood").fillAmount);
@@ -252,7 +252,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void J16_Moying()
+    public void BossMoying()
     {
         Play("run 0.02", "send Moying OnTriggerEnter2D Player", "run 1");
         Assert.Equal(4990f / 5000, Of<Image>("MoyingBlood").fillAmount);
@@ -266,7 +266,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void J17_Mowang()
+    public void BossMowang()
     {
         Play("run 0.02", "send Mowang OnTriggerEnter2D Player", "run 0.02");
         Assert.Equal(4980f / 5000, Of<Image>("MowangBlood").fillAmount);
@@ -281,7 +281,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void J18_SceneDoor()
+    public void SceneDoor()
     {
         Program.Build(8);
         Play("hold D", "run 0.5", "release D");
@@ -299,7 +299,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void J19_ParallaxBackground()
+    public void ParallaxBackground()
     {
         Play("hold D", "run 1", "release D", "run 0.04");
         float camera = Camera.main.transform.position.x;
@@ -308,7 +308,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void J20_AttackEffects()
+    public void AttackEffects()
     {
         foreach (string effect in new[] { "is1", "is2", "is3", "is4" })
         {
